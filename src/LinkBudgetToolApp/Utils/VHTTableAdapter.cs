@@ -1,0 +1,17 @@
+namespace LinkBudgetToolApp
+{
+    class VHTTableAdapter
+    {
+        public static VHT11ac createVhtac(int index, string modName, double dataRate, double expRSSI, double minRSSI, double expThpt)
+        {
+            return new VHT11ac() {
+                ModIndex = index,
+                ModName = modName,
+                DataRate = dataRate,
+                MinRSSI = minRSSI,
+                PowerDiff = expRSSI,
+                ExpThpt = expThpt
+            };
+        }
+    }
+}
