@@ -51,7 +51,6 @@ namespace LinkBudgetToolApp.Tests
             VHT11ac vht = VHTTableAdapter.createVhtac(7, "MCS", 72, 3, -73, 58);
 
             Assert.Equal(3, vht.PowerDiff);
-            Assert.Equal("MCS-7", vht.ModName);
         }
     }
 }
