@@ -140,6 +140,9 @@ namespace LinkBudgetToolApp
             long freq = (long)double.Parse(frequency.Text);
             double gain1 = double.Parse(gainsite1.Text);
             double gain2 = double.Parse(gainsite2.Text);
+            double loss1 = double.Parse(lossSite1.Text);
+            double loss2 = double.Parse(lossSite2.Text);
+            int fade = int.Parse(fadeMargin.Text);
 
             Model s1model = (Model)SiteModel1.SelectedItem;
             Model s2model = (Model)SiteModel2.SelectedItem;
