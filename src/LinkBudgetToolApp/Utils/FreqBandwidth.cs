@@ -10,7 +10,7 @@ namespace LinkBudgetToolApp
         {
             return value;
         }
-        public int getFrequncyValue()
+        public int getFrequencyValue()
         {
             if(value == 0)
             {

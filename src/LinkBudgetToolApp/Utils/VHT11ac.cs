@@ -35,11 +35,11 @@ namespace LinkBudgetToolApp
             get { return expRSSI; }
             set { expRSSI = value; }
         }
-        private double exxpThpt;
+        private double expThpt;
         public double ExpThpt
         {
-            get { return exxpThpt; }
-            set { exxpThpt = value; }
+            get { return expThpt; }
+            set { expThpt = value; }
         }
         private double powerDiff;
         private double fadeMargin;

@@ -2,14 +2,14 @@ namespace LinkBudgetToolApp
 {
     class VHTTableAdapter
     {
-        public static VHT11ac createVhtac(int index, string modName, double dataRate, double expRSSI, double minRSSI, double expThpt)
+        public static VHT11ac createVhtac(int index, string modName, double dataRate, double powerDiff, double minRSSI, double expThpt)
         {
             return new VHT11ac() {
                 ModIndex = index,
                 ModName = modName,
                 DataRate = dataRate,
                 MinRSSI = minRSSI,
-                PowerDiff = expRSSI,
+                PowerDiff = powerDiff,
                 ExpThpt = expThpt
             };
         }

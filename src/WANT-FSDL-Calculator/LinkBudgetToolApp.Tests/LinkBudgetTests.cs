@@ -42,11 +42,11 @@ namespace LinkBudgetToolApp.Tests
         [InlineData("80 MHz", 2, 4)]
         public void BandwidthMultipliesTheRates(string display, int value, int multiplier)
         {
-            Assert.Equal(multiplier, new FreqBandwidth(display, value).getFrequncyValue());
+            Assert.Equal(multiplier, new FreqBandwidth(display, value).getFrequencyValue());
         }
 
         [Fact]
-        public void ExpectedRssiArgumentIsThePowerDifference()
+        public void PowerBackOffGoesToPowerDiff()
         {
             VHT11ac vht = VHTTableAdapter.createVhtac(7, "MCS", 72, 3, -73, 58);
 

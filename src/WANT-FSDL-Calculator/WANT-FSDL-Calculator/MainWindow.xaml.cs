@@ -231,8 +231,8 @@ namespace LinkBudgetToolApp
                     int fm = (int)vhtac.FadeMargin;
                     
                     if (frequncy!=null) {
-                        vhtac.DataRate = vhtac.DataRate * frequncy.getFrequncyValue();
-                        vhtac.ExpThpt = vhtac.ExpThpt * frequncy.getFrequncyValue();
+                        vhtac.DataRate = vhtac.DataRate * frequncy.getFrequencyValue();
+                        vhtac.ExpThpt = vhtac.ExpThpt * frequncy.getFrequencyValue();
                     }
                     
                     if (fadmargin!=0) {
