@@ -24,7 +24,7 @@ namespace LinkBudgetToolApp
             initializeLinkData();
             loadVHTData();
 
-            //Iniitialize frequencies
+            //Initialize bandwidths
             var freq20 = new FreqBandwidth("20 MHz", 0);
             var freq40 = new FreqBandwidth("40 MHz", 1);
             var freq80 = new FreqBandwidth("80 MHz", 2);
@@ -171,7 +171,7 @@ namespace LinkBudgetToolApp
             statusBar.Content = "Calculating.....";
             Model s1model = (Model) SiteModel1.SelectedItem;
             Model s2model = (Model)SiteModel2.SelectedItem;
-            FreqBandwidth frequncy = (FreqBandwidth)Bandwidth.SelectedItem;
+            FreqBandwidth selectedBandwidth = (FreqBandwidth)Bandwidth.SelectedItem;
 
             siteData = new SiteDataItem();
             siteData.SiteName1 = site1Name.Text;
@@ -186,7 +186,7 @@ namespace LinkBudgetToolApp
             siteData.SiteGPS2 = site2Lat.Text + "," + site2Long.Text;
             siteData.distance = distance.Text;
             siteData.frequency = frequency.Text;
-            siteData.bandwidth = frequncy.ToString();
+            siteData.bandwidth = selectedBandwidth.ToString();
             siteData.fadeMargin = fadeMargin.Text;
 
             export.Visibility = Visibility.Visible;
@@ -196,8 +196,8 @@ namespace LinkBudgetToolApp
             loadVHTData();
 
             int bandwidthModelInfluence = 0;
-            if (frequncy!=null) {
-                bandwidthModelInfluence = (frequncy.getValue() *2);
+            if (selectedBandwidth!=null) {
+                bandwidthModelInfluence = (selectedBandwidth.getValue() *2);
             }
             
 
@@ -205,18 +205,18 @@ namespace LinkBudgetToolApp
 
            
             double distanceInLog = 20 * Math.Log10(double.Parse(distance.Text));
-            double frequenceInLog = 20 * Math.Log10(double.Parse(frequency.Text));
+            double frequencyInLog = 20 * Math.Log10(double.Parse(frequency.Text));
 
             
 
            //A = 20 * log10(d) + 20 * log10(f) + 32.44−ag1−ag2
-           double junkL =  distanceInLog + frequenceInLog + 32.44 - double.Parse(gainsite1.Text) - double.Parse(gainsite2.Text);
-           double availablePower = txPower - junkL - double.Parse(lossSite1.Text) - double.Parse(lossSite2.Text);
+           double pathLoss =  distanceInLog + frequencyInLog + 32.44 - double.Parse(gainsite1.Text) - double.Parse(gainsite2.Text);
+           double availablePower = txPower - pathLoss - double.Parse(lossSite1.Text) - double.Parse(lossSite2.Text);
 
            fsdl.Text = Math.Ceiling(availablePower).ToString();
            Console.WriteLine(availablePower.ToString());
             siteData.calcRSSI = fsdl.Text;
-            int fadmargin = int.Parse(fadeMargin.Text);
+            int configuredFadeMargin = int.Parse(fadeMargin.Text);
             statusBar.Content = "Loading.....";
             foreach (VHT11ac vhtac in vhtList) {
                 
@@ -226,18 +226,18 @@ namespace LinkBudgetToolApp
                     vhtac.BackColor = "white";
                     vhtac.ForeColor = "black";
                     vhtac.ExpRSSI = calcPower;
-                    vhtac.SMargin = vhtac.MinRSSI + fadmargin;
+                    vhtac.SMargin = vhtac.MinRSSI + configuredFadeMargin;
                     vhtac.FadeMargin = -(vhtac.SMargin - Math.Ceiling(vhtac.ExpRSSI));
                     int fm = (int)vhtac.FadeMargin;
                     
-                    if (frequncy!=null) {
-                        vhtac.DataRate = vhtac.DataRate * frequncy.getFrequencyValue();
-                        vhtac.ExpThpt = vhtac.ExpThpt * frequncy.getFrequencyValue();
+                    if (selectedBandwidth!=null) {
+                        vhtac.DataRate = vhtac.DataRate * selectedBandwidth.getFrequencyValue();
+                        vhtac.ExpThpt = vhtac.ExpThpt * selectedBandwidth.getFrequencyValue();
                     }
                     
-                    if (fadmargin!=0) {
+                    if (configuredFadeMargin!=0) {
 
-                        if (fadmargin <= fm) {
+                        if (configuredFadeMargin <= fm) {
                             vhtac.BackColor = "#1cd4c6";
                             vhtac.ForeColor = "white";
                         } else { vhtac.BackColor = "white"; }
@@ -504,10 +504,10 @@ namespace LinkBudgetToolApp
         public int MaxTxPower { get; set; }
         public int AntennaGain { get; set; }
 
-        public Model(string name, int mxtxPower, int antenGn) {
+        public Model(string name, int maxTxPower, int antennaGain) {
             Name = name;
-            MaxTxPower = mxtxPower;
-            AntennaGain = antenGn;
+            MaxTxPower = maxTxPower;
+            AntennaGain = antennaGain;
         }
         public override string ToString()
         {
