@@ -11,11 +11,11 @@ namespace LinkBudgetToolApp
 {
     class PdfGenerator
     {
-        static BaseColor taleGreen = new BaseColor(75, 193, 186);
+        static BaseColor tealGreen = new BaseColor(75, 193, 186);
         static iTextSharp.text.Font arialBlack = FontFactory.GetFont("Arial", 8, BaseColor.BLACK);
         static iTextSharp.text.Font arialWhite = FontFactory.GetFont("Arial", 8, BaseColor.WHITE);
         static iTextSharp.text.Font arialHeader = FontFactory.GetFont("Arial", 14, BaseColor.WHITE);
-        static iTextSharp.text.Font arielFooter = FontFactory.GetFont("Arial", 9, new BaseColor(110, 110, 110));
+        static iTextSharp.text.Font arialFooter = FontFactory.GetFont("Arial", 9, new BaseColor(110, 110, 110));
         public static void GeneratePDF(SiteDataItem data, List<VHT11ac> list, string path)
         {
             FileStream fs = new FileStream(path, FileMode.CreateNew);
@@ -24,21 +24,20 @@ namespace LinkBudgetToolApp
             PdfWriter writer = PdfWriter.GetInstance(document, fs);
             document.Open();
             drawHeader(document, writer, false, path);
-            /* Table 1*/
-            PdfPTable table = createTable1(data);
-            table.TotalWidth = 540f;
-            DrawTable(document, 20, 1, table);
+            PdfPTable siteTable = createSiteTable(data);
+            siteTable.TotalWidth = 540f;
+            DrawTable(document, 20, 1, siteTable);
 
             PdfPTable resultsTable = CreateResultsTable(list);
             DrawTable(document, 0.5f, 1, resultsTable);
             writer.Flush();
             document.Close();
         }
-        static void drawHeader(Document document, PdfWriter writer, bool addPage,String url)
+        static void drawHeader(Document document, PdfWriter writer, bool addPage,String path)
         {
-            drawHeader(document, writer, addPage, url, null);
+            drawHeader(document, writer, addPage, path, null);
         }
-        static void drawHeader(Document document, PdfWriter writer, bool addPage,String url,String duration)
+        static void drawHeader(Document document, PdfWriter writer, bool addPage,String path,String duration)
         {
             if (addPage)
             {
@@ -50,7 +49,7 @@ namespace LinkBudgetToolApp
             canvas.SetRGBColorFill(102, 51, 153); /* purple */
             canvas.Fill(); //this is needed to end this object
             drawLine(writer, 0f, 19.2f, 612f, 19.2f);
-            addLogo(writer, document, url, 20, 765);
+            addLogo(writer, document, path, 20, 765);
             canvas.SetRGBColorFill(255, 255, 255);
             Font normalFont = FontFactory.GetFont("Arial", 10, BaseColor.WHITE);
             Phrase versionPhrase = new Phrase("LinkBudgetTool ver. 1.2", normalFont);
@@ -62,11 +61,11 @@ namespace LinkBudgetToolApp
             Phrase date = new Phrase(dateTime.ToString("yyyy-MM-dd hh:mm:ss"), normalFont);
             ColumnText.ShowTextAligned(canvas, Element.ALIGN_RIGHT, date, document.Right - 60, 745, 0);
             canvas.SetRGBColorFill(0, 0, 0);
-            Phrase foot = new Phrase("Note: The highlighted entries above indicate supported data rates with configured fade margin.", arielFooter);
+            Phrase foot = new Phrase("Note: The highlighted entries above indicate supported data rates with configured fade margin.", arialFooter);
             ColumnText.ShowTextAligned(canvas, Element.ALIGN_LEFT, foot, 35, 125, 0);
-            Phrase footEmail = new Phrase("sales@vendor.example", arielFooter);
-            Phrase footWeb= new Phrase("www.vendor.example", arielFooter);
-            Phrase footCall = new Phrase("+1 555 010 0100", arielFooter);
+            Phrase footEmail = new Phrase("sales@vendor.example", arialFooter);
+            Phrase footWeb= new Phrase("www.vendor.example", arialFooter);
+            Phrase footCall = new Phrase("+1 555 010 0100", arialFooter);
             ColumnText.ShowTextAligned(canvas, Element.ALIGN_LEFT, footEmail, 20, 10, 0);
             ColumnText.ShowTextAligned(canvas, Element.ALIGN_CENTER, footWeb, 335, 10, 0);
             ColumnText.ShowTextAligned(canvas, Element.ALIGN_RIGHT, footCall, document.Right - 60, 10, 0);
@@ -118,7 +117,7 @@ namespace LinkBudgetToolApp
             paragraph.SpacingAfter = spacingAfter;
             doc.Add(paragraph);
         }
-        static void addLogo(PdfWriter writer, Document document,String url, int x, int y)
+        static void addLogo(PdfWriter writer, Document document,String path, int x, int y)
         {
             try
             {
@@ -140,127 +139,127 @@ namespace LinkBudgetToolApp
                 
             }
         }
-        static PdfPTable createTable1(SiteDataItem data)
+        static PdfPTable createSiteTable(SiteDataItem data)
         {
-            PdfPTable table1 = new PdfPTable(5);
+            PdfPTable table = new PdfPTable(5);
             PdfPCell blank = NoBorderCell("");
-            table1.AddCell(blank);
+            table.AddCell(blank);
             PdfPCell SiteAHeader = BorderCellHeader(BorderCellW("Site 1",2));
             PdfPCell SiteBHeader = BorderCellHeader(BorderCellW("Site 2", 2));
-            table1.AddCell(SiteAHeader);
-            table1.AddCell(SiteBHeader);
-            table1.CompleteRow();
+            table.AddCell(SiteAHeader);
+            table.AddCell(SiteBHeader);
+            table.CompleteRow();
 
-            PdfPCell techLabel = BorderCell("Name");
-            PdfPCell SiteAModelVal = BorderCell(data.SiteName1,2);
-            PdfPCell SiteBModelVal = BorderCell(data.SiteName2, 2);
-            table1.AddCell(techLabel);
-            table1.AddCell(SiteAModelVal);
-            table1.AddCell(SiteBModelVal);
-            table1.CompleteRow();
+            PdfPCell nameLabel = BorderCell("Name");
+            PdfPCell SiteANameVal = BorderCell(data.SiteName1,2);
+            PdfPCell SiteBNameVal = BorderCell(data.SiteName2, 2);
+            table.AddCell(nameLabel);
+            table.AddCell(SiteANameVal);
+            table.AddCell(SiteBNameVal);
+            table.CompleteRow();
 
             PdfPCell modelLabel = BorderCell("Model");
-            PdfPCell SiteAModelVal1 = BorderCell(data.ModelName1,2);
-            PdfPCell SiteBModelVal1 = BorderCell(data.ModelName2, 2);
-            table1.AddCell(modelLabel);
-            table1.AddCell(SiteAModelVal1);
-            table1.AddCell(SiteBModelVal1);
-            table1.CompleteRow();
+            PdfPCell SiteAModelVal = BorderCell(data.ModelName1,2);
+            PdfPCell SiteBModelVal = BorderCell(data.ModelName2, 2);
+            table.AddCell(modelLabel);
+            table.AddCell(SiteAModelVal);
+            table.AddCell(SiteBModelVal);
+            table.CompleteRow();
 
             PdfPCell AntGainLabel = BorderCell("Antenna Gain");
-            PdfPCell SiteAModelVal2 = BorderCell(data.AntennaGain1+" dBi", 2);
-            PdfPCell SiteBModelVal2 = BorderCell(data.AntennaGain2+ " dBi", 2);
-            table1.AddCell(AntGainLabel);
-            table1.AddCell(SiteAModelVal2);
-            table1.AddCell(SiteBModelVal2);
-            table1.CompleteRow();
+            PdfPCell SiteAGainVal = BorderCell(data.AntennaGain1+" dBi", 2);
+            PdfPCell SiteBGainVal = BorderCell(data.AntennaGain2+ " dBi", 2);
+            table.AddCell(AntGainLabel);
+            table.AddCell(SiteAGainVal);
+            table.AddCell(SiteBGainVal);
+            table.CompleteRow();
 
             PdfPCell CableLossLabel = BorderCell("Cable Loss");
-            PdfPCell SiteAModelVal3 = BorderCell(data.CableLoss1+ " dB", 2);
-            PdfPCell SiteBModelVal3 = BorderCell(data.CableLoss2+ " dB", 2);
-            table1.AddCell(CableLossLabel);
-            table1.AddCell(SiteAModelVal3);
-            table1.AddCell(SiteBModelVal3);
-            table1.CompleteRow();
+            PdfPCell SiteALossVal = BorderCell(data.CableLoss1+ " dB", 2);
+            PdfPCell SiteBLossVal = BorderCell(data.CableLoss2+ " dB", 2);
+            table.AddCell(CableLossLabel);
+            table.AddCell(SiteALossVal);
+            table.AddCell(SiteBLossVal);
+            table.CompleteRow();
 
             PdfPCell gpsLabel = BorderCell("GPS");
-            PdfPCell SiteAModelVal4 = BorderCell(data.SiteGPS1, 2);
-            PdfPCell SiteBModelVal4 = BorderCell(data.SiteGPS2, 2);
-            table1.AddCell(gpsLabel);
-            table1.AddCell(SiteAModelVal4);
-            table1.AddCell(SiteBModelVal4);
-            table1.CompleteRow();
+            PdfPCell SiteAGpsVal = BorderCell(data.SiteGPS1, 2);
+            PdfPCell SiteBGpsVal = BorderCell(data.SiteGPS2, 2);
+            table.AddCell(gpsLabel);
+            table.AddCell(SiteAGpsVal);
+            table.AddCell(SiteBGpsVal);
+            table.CompleteRow();
 
             PdfPCell noBorderCell = NoBorderCell("",5,11.5F);
-            table1.AddCell(noBorderCell);
-            table1.CompleteRow();
+            table.AddCell(noBorderCell);
+            table.CompleteRow();
 
             PdfPCell distancelabel = BorderCell("Distance");
             PdfPCell distanceVal = BorderCell(data.distance+" Km", 4);
-            table1.AddCell(distancelabel);
-            table1.AddCell(distanceVal);
-            table1.CompleteRow();
+            table.AddCell(distancelabel);
+            table.AddCell(distanceVal);
+            table.CompleteRow();
 
             PdfPCell frequencylabel = BorderCell("Frequency");
             PdfPCell frequencyVal = BorderCell(data.frequency + " MHz", 4);
-            table1.AddCell(frequencylabel);
-            table1.AddCell(frequencyVal);
-            table1.CompleteRow();
+            table.AddCell(frequencylabel);
+            table.AddCell(frequencyVal);
+            table.CompleteRow();
 
             PdfPCell bandwidthlabel = BorderCell("Bandwidth");
             PdfPCell bandwidthVal = BorderCell(data.bandwidth, 4);
-            table1.AddCell(bandwidthlabel);
-            table1.AddCell(bandwidthVal);
-            table1.CompleteRow();
+            table.AddCell(bandwidthlabel);
+            table.AddCell(bandwidthVal);
+            table.CompleteRow();
 
             PdfPCell fadelabel = BorderCell("Fade Margin");
             PdfPCell fadeVal = BorderCell(data.fadeMargin + " dB", 4);
-            table1.AddCell(fadelabel);
-            table1.AddCell(fadeVal);
-            table1.CompleteRow();
+            table.AddCell(fadelabel);
+            table.AddCell(fadeVal);
+            table.CompleteRow();
 
             PdfPCell crssilabel = BorderCell("Calculated RSSI");
             PdfPCell crssiVal = BorderCell(data.calcRSSI + " dBm", 4);
-            table1.AddCell(crssilabel);
-            table1.AddCell(crssiVal);
-            table1.CompleteRow();
-            return table1;
+            table.AddCell(crssilabel);
+            table.AddCell(crssiVal);
+            table.CompleteRow();
+            return table;
         }
 
-        static PdfPTable createTable2(SiteDataItem data)
+        static PdfPTable createLinkTable(SiteDataItem data)
         {
-            PdfPTable table1 = new PdfPTable(5);
+            PdfPTable table = new PdfPTable(5);
             
             PdfPCell distancelabel = BorderCell("Distance");
             PdfPCell distanceVal = BorderCell(data.distance + " KM", 4);
-            table1.AddCell(distancelabel);
-            table1.AddCell(distanceVal);
-            table1.CompleteRow();
+            table.AddCell(distancelabel);
+            table.AddCell(distanceVal);
+            table.CompleteRow();
 
             PdfPCell frequencylabel = BorderCell("Frequency");
             PdfPCell frequencyVal = BorderCell(data.frequency+ " Mhz", 4);
-            table1.AddCell(frequencylabel);
-            table1.AddCell(frequencyVal);
-            table1.CompleteRow();
+            table.AddCell(frequencylabel);
+            table.AddCell(frequencyVal);
+            table.CompleteRow();
 
             PdfPCell bandwidthlabel = BorderCell("Bandwidth");
             PdfPCell bandwidthVal = BorderCell(data.bandwidth, 4);
-            table1.AddCell(bandwidthlabel);
-            table1.AddCell(bandwidthVal);
-            table1.CompleteRow();
+            table.AddCell(bandwidthlabel);
+            table.AddCell(bandwidthVal);
+            table.CompleteRow();
 
             PdfPCell fadelabel = BorderCell("Fade Margin");
             PdfPCell fadeVal = BorderCell(data.fadeMargin + " dB", 4);
-            table1.AddCell(fadelabel);
-            table1.AddCell(fadeVal);
-            table1.CompleteRow();
+            table.AddCell(fadelabel);
+            table.AddCell(fadeVal);
+            table.CompleteRow();
 
             PdfPCell crssilabel = BorderCell("Calculated RSSI");
             PdfPCell crssiVal = BorderCell(data.calcRSSI + " dB", 4);
-            table1.AddCell(crssilabel);
-            table1.AddCell(crssiVal);
-            table1.CompleteRow();
-            return table1;
+            table.AddCell(crssilabel);
+            table.AddCell(crssiVal);
+            table.CompleteRow();
+            return table;
         }
         static PdfPTable CreateResultsTable(List<VHT11ac> list)
         {
@@ -287,14 +286,14 @@ namespace LinkBudgetToolApp
                 PdfPCell modValue = addValueB(list[i].ModName, list[i].BackColor);
                 PdfPCell dataRatevalue = addValueB("" + list[i].DataRate, list[i].BackColor);
                 PdfPCell minrssvalue = addValueB("" + list[i].MinRSSI, list[i].BackColor);
-                PdfPCell smarginalue = addValueB("" + list[i].SMargin, list[i].BackColor);
+                PdfPCell smarginValue = addValueB("" + list[i].SMargin, list[i].BackColor);
                 PdfPCell expRssValue = addValueB("" + list[i].ExpRSSI, list[i].BackColor);
                 PdfPCell fadeValue = addValueB("" + list[i].FadeMargin, list[i].BackColor);
                 PdfPCell thptValue = addValueB("" + list[i].ExpThpt, list[i].BackColor);
                 table.AddCell(modValue);
                 table.AddCell(dataRatevalue);
                 table.AddCell(minrssvalue);
-                table.AddCell(smarginalue);
+                table.AddCell(smarginValue);
                 table.AddCell(expRssValue);
                 table.AddCell(fadeValue);
                 table.AddCell(thptValue);
@@ -390,7 +389,7 @@ namespace LinkBudgetToolApp
             temp.FixedHeight = 17.5F;
             if (!"white".Equals(color))
             {
-                temp.BackgroundColor = taleGreen;
+                temp.BackgroundColor = tealGreen;
             }
             return temp;
         }
