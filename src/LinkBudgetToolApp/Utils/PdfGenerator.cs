@@ -365,14 +365,13 @@ namespace LinkBudgetToolApp
         }
         static PdfPCell BorderCellHeader(PdfPCell cell)
         {
-            cell.BackgroundColor = new BaseColor(102, 51, 153); ;
+            cell.BackgroundColor = new BaseColor(102, 51, 153);
             cell.HorizontalAlignment = 1;
             cell.VerticalAlignment = 5;
             return cell;
         }
         static PdfPCell addValue(String value)
         {
-            Font smaller = new Font(Font.FontFamily.HELVETICA, 6);
             return new PdfPCell(new Phrase(value,arialBlack));
         }
         static PdfPCell addLabelB(string label)
@@ -382,16 +381,15 @@ namespace LinkBudgetToolApp
         }
         static PdfPCell addValueB(string value,string color)
         {
-            Font smaller = arialBlack;
-            PdfPCell temp = new PdfPCell(new Phrase(value, arialBlack));
-            temp.HorizontalAlignment = 1;
-            temp.VerticalAlignment = 5;
-            temp.FixedHeight = 17.5F;
+            PdfPCell cell = new PdfPCell(new Phrase(value, arialBlack));
+            cell.HorizontalAlignment = 1;
+            cell.VerticalAlignment = 5;
+            cell.FixedHeight = 17.5F;
             if (!"white".Equals(color))
             {
-                temp.BackgroundColor = tealGreen;
+                cell.BackgroundColor = tealGreen;
             }
-            return temp;
+            return cell;
         }
         static PdfPCell addLabelH(string label)
         {
