@@ -19,6 +19,7 @@ namespace iTextSharp.text
         public const int ALIGN_LEFT = L.Element.ALIGN_LEFT;
         public const int ALIGN_CENTER = L.Element.ALIGN_CENTER;
         public const int ALIGN_RIGHT = L.Element.ALIGN_RIGHT;
+        public const int ALIGN_MIDDLE = L.Element.ALIGN_MIDDLE;
 
         internal readonly L.IElement Inner;
 
@@ -81,6 +82,8 @@ namespace iTextSharp.text
 
     public class Rectangle
     {
+        public const int NO_BORDER = L.Rectangle.NO_BORDER;
+
         internal readonly L.Rectangle Inner;
 
         public Rectangle(float urx, float ury)

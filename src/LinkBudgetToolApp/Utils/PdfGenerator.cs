@@ -80,8 +80,8 @@ namespace LinkBudgetToolApp
             PdfPCell cell1 = new PdfPCell(new Phrase("         "));
 
             PdfPCell cell2 = new PdfPCell(new Phrase("         "));
-            cell1.Border = 0;
-            cell2.Border = 0;
+            cell1.Border = Rectangle.NO_BORDER;
+            cell2.Border = Rectangle.NO_BORDER;
             table.AddCell(cell1);
             table.AddCell(cell2);
             return table;
@@ -309,9 +309,9 @@ namespace LinkBudgetToolApp
         static PdfPCell NoBorderCell(String label, int colSpan)
         {
             PdfPCell cell = new PdfPCell(new Phrase(label, arialBlack));
-            cell.HorizontalAlignment = 1;
-            cell.VerticalAlignment = 5;
-            cell.Border = 0;
+            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+            cell.VerticalAlignment = Element.ALIGN_MIDDLE;
+            cell.Border = Rectangle.NO_BORDER;
             if (colSpan > 0)
             {
                 cell.Colspan = colSpan;
@@ -321,9 +321,9 @@ namespace LinkBudgetToolApp
         static PdfPCell NoBorderCell(String label,int colSpan,float height)
         {
             PdfPCell cell = new PdfPCell(new Phrase(label, arialBlack));
-            cell.HorizontalAlignment = 1;
-            cell.VerticalAlignment = 5;
-            cell.Border = 0;
+            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+            cell.VerticalAlignment = Element.ALIGN_MIDDLE;
+            cell.Border = Rectangle.NO_BORDER;
             cell.FixedHeight = height;
             if(colSpan > 0)
             {
@@ -351,8 +351,8 @@ namespace LinkBudgetToolApp
 
             PdfPCell cell = new PdfPCell(new Phrase(label, arialWhite));
             cell.FixedHeight = 19.5F;
-            cell.HorizontalAlignment = 1;
-            cell.VerticalAlignment = 5;
+            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+            cell.VerticalAlignment = Element.ALIGN_MIDDLE;
             if (colSpan > 0)
             {
                 cell.Colspan = colSpan;
@@ -366,8 +366,8 @@ namespace LinkBudgetToolApp
         static PdfPCell BorderCellHeader(PdfPCell cell)
         {
             cell.BackgroundColor = new BaseColor(102, 51, 153);
-            cell.HorizontalAlignment = 1;
-            cell.VerticalAlignment = 5;
+            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+            cell.VerticalAlignment = Element.ALIGN_MIDDLE;
             return cell;
         }
         static PdfPCell addValue(String value)
@@ -377,13 +377,13 @@ namespace LinkBudgetToolApp
         static PdfPCell addLabelB(string label)
         {
             iTextSharp.text.Font smaller = new Font(Font.FontFamily.HELVETICA, 8);
-            return new PdfPCell(new Phrase(label, smaller)) { Border = 0 };
+            return new PdfPCell(new Phrase(label, smaller)) { Border = Rectangle.NO_BORDER };
         }
         static PdfPCell addValueB(string value,string color)
         {
             PdfPCell cell = new PdfPCell(new Phrase(value, arialBlack));
-            cell.HorizontalAlignment = 1;
-            cell.VerticalAlignment = 5;
+            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+            cell.VerticalAlignment = Element.ALIGN_MIDDLE;
             cell.FixedHeight = 17.5F;
             if (!"white".Equals(color))
             {
@@ -393,7 +393,7 @@ namespace LinkBudgetToolApp
         }
         static PdfPCell addLabelH(string label)
         {
-            return new PdfPCell(new Phrase(label,arialWhite)) { FixedHeight = 19.5F, BackgroundColor = new BaseColor(102, 51, 153), HorizontalAlignment = 1, VerticalAlignment = 5 };
+            return new PdfPCell(new Phrase(label,arialWhite)) { FixedHeight = 19.5F, BackgroundColor = new BaseColor(102, 51, 153), HorizontalAlignment = Element.ALIGN_CENTER, VerticalAlignment = Element.ALIGN_MIDDLE };
         }
     }
 }
