@@ -141,125 +141,125 @@ namespace LinkBudgetToolApp
         }
         static PdfPTable createSiteTable(SiteDataItem data)
         {
-            PdfPTable table = new PdfPTable(5);
+            PdfPTable table1 = new PdfPTable(5);
             PdfPCell blank = NoBorderCell("");
-            table.AddCell(blank);
+            table1.AddCell(blank);
             PdfPCell SiteAHeader = BorderCellHeader(BorderCellW("Site 1",2));
             PdfPCell SiteBHeader = BorderCellHeader(BorderCellW("Site 2", 2));
-            table.AddCell(SiteAHeader);
-            table.AddCell(SiteBHeader);
-            table.CompleteRow();
+            table1.AddCell(SiteAHeader);
+            table1.AddCell(SiteBHeader);
+            table1.CompleteRow();
 
             PdfPCell nameLabel = BorderCell("Name");
             PdfPCell SiteANameVal = BorderCell(data.SiteName1,2);
             PdfPCell SiteBNameVal = BorderCell(data.SiteName2, 2);
-            table.AddCell(nameLabel);
-            table.AddCell(SiteANameVal);
-            table.AddCell(SiteBNameVal);
-            table.CompleteRow();
+            table1.AddCell(nameLabel);
+            table1.AddCell(SiteANameVal);
+            table1.AddCell(SiteBNameVal);
+            table1.CompleteRow();
 
             PdfPCell modelLabel = BorderCell("Model");
             PdfPCell SiteAModelVal = BorderCell(data.ModelName1,2);
             PdfPCell SiteBModelVal = BorderCell(data.ModelName2, 2);
-            table.AddCell(modelLabel);
-            table.AddCell(SiteAModelVal);
-            table.AddCell(SiteBModelVal);
-            table.CompleteRow();
+            table1.AddCell(modelLabel);
+            table1.AddCell(SiteAModelVal);
+            table1.AddCell(SiteBModelVal);
+            table1.CompleteRow();
 
             PdfPCell AntGainLabel = BorderCell("Antenna Gain");
             PdfPCell SiteAGainVal = BorderCell(data.AntennaGain1+" dBi", 2);
             PdfPCell SiteBGainVal = BorderCell(data.AntennaGain2+ " dBi", 2);
-            table.AddCell(AntGainLabel);
-            table.AddCell(SiteAGainVal);
-            table.AddCell(SiteBGainVal);
-            table.CompleteRow();
+            table1.AddCell(AntGainLabel);
+            table1.AddCell(SiteAGainVal);
+            table1.AddCell(SiteBGainVal);
+            table1.CompleteRow();
 
             PdfPCell CableLossLabel = BorderCell("Cable Loss");
             PdfPCell SiteALossVal = BorderCell(data.CableLoss1+ " dB", 2);
             PdfPCell SiteBLossVal = BorderCell(data.CableLoss2+ " dB", 2);
-            table.AddCell(CableLossLabel);
-            table.AddCell(SiteALossVal);
-            table.AddCell(SiteBLossVal);
-            table.CompleteRow();
+            table1.AddCell(CableLossLabel);
+            table1.AddCell(SiteALossVal);
+            table1.AddCell(SiteBLossVal);
+            table1.CompleteRow();
 
             PdfPCell gpsLabel = BorderCell("GPS");
             PdfPCell SiteAGpsVal = BorderCell(data.SiteGPS1, 2);
             PdfPCell SiteBGpsVal = BorderCell(data.SiteGPS2, 2);
-            table.AddCell(gpsLabel);
-            table.AddCell(SiteAGpsVal);
-            table.AddCell(SiteBGpsVal);
-            table.CompleteRow();
+            table1.AddCell(gpsLabel);
+            table1.AddCell(SiteAGpsVal);
+            table1.AddCell(SiteBGpsVal);
+            table1.CompleteRow();
 
             PdfPCell noBorderCell = NoBorderCell("",5,11.5F);
-            table.AddCell(noBorderCell);
-            table.CompleteRow();
+            table1.AddCell(noBorderCell);
+            table1.CompleteRow();
 
             PdfPCell distancelabel = BorderCell("Distance");
             PdfPCell distanceVal = BorderCell(data.distance+" Km", 4);
-            table.AddCell(distancelabel);
-            table.AddCell(distanceVal);
-            table.CompleteRow();
+            table1.AddCell(distancelabel);
+            table1.AddCell(distanceVal);
+            table1.CompleteRow();
 
             PdfPCell frequencylabel = BorderCell("Frequency");
             PdfPCell frequencyVal = BorderCell(data.frequency + " MHz", 4);
-            table.AddCell(frequencylabel);
-            table.AddCell(frequencyVal);
-            table.CompleteRow();
+            table1.AddCell(frequencylabel);
+            table1.AddCell(frequencyVal);
+            table1.CompleteRow();
 
             PdfPCell bandwidthlabel = BorderCell("Bandwidth");
             PdfPCell bandwidthVal = BorderCell(data.bandwidth, 4);
-            table.AddCell(bandwidthlabel);
-            table.AddCell(bandwidthVal);
-            table.CompleteRow();
+            table1.AddCell(bandwidthlabel);
+            table1.AddCell(bandwidthVal);
+            table1.CompleteRow();
 
             PdfPCell fadelabel = BorderCell("Fade Margin");
             PdfPCell fadeVal = BorderCell(data.fadeMargin + " dB", 4);
-            table.AddCell(fadelabel);
-            table.AddCell(fadeVal);
-            table.CompleteRow();
+            table1.AddCell(fadelabel);
+            table1.AddCell(fadeVal);
+            table1.CompleteRow();
 
             PdfPCell crssilabel = BorderCell("Calculated RSSI");
             PdfPCell crssiVal = BorderCell(data.calcRSSI + " dBm", 4);
-            table.AddCell(crssilabel);
-            table.AddCell(crssiVal);
-            table.CompleteRow();
-            return table;
+            table1.AddCell(crssilabel);
+            table1.AddCell(crssiVal);
+            table1.CompleteRow();
+            return table1;
         }
 
         static PdfPTable createLinkTable(SiteDataItem data)
         {
-            PdfPTable table = new PdfPTable(5);
+            PdfPTable table1 = new PdfPTable(5);
             
             PdfPCell distancelabel = BorderCell("Distance");
             PdfPCell distanceVal = BorderCell(data.distance + " KM", 4);
-            table.AddCell(distancelabel);
-            table.AddCell(distanceVal);
-            table.CompleteRow();
+            table1.AddCell(distancelabel);
+            table1.AddCell(distanceVal);
+            table1.CompleteRow();
 
             PdfPCell frequencylabel = BorderCell("Frequency");
             PdfPCell frequencyVal = BorderCell(data.frequency+ " Mhz", 4);
-            table.AddCell(frequencylabel);
-            table.AddCell(frequencyVal);
-            table.CompleteRow();
+            table1.AddCell(frequencylabel);
+            table1.AddCell(frequencyVal);
+            table1.CompleteRow();
 
             PdfPCell bandwidthlabel = BorderCell("Bandwidth");
             PdfPCell bandwidthVal = BorderCell(data.bandwidth, 4);
-            table.AddCell(bandwidthlabel);
-            table.AddCell(bandwidthVal);
-            table.CompleteRow();
+            table1.AddCell(bandwidthlabel);
+            table1.AddCell(bandwidthVal);
+            table1.CompleteRow();
 
             PdfPCell fadelabel = BorderCell("Fade Margin");
             PdfPCell fadeVal = BorderCell(data.fadeMargin + " dB", 4);
-            table.AddCell(fadelabel);
-            table.AddCell(fadeVal);
-            table.CompleteRow();
+            table1.AddCell(fadelabel);
+            table1.AddCell(fadeVal);
+            table1.CompleteRow();
 
             PdfPCell crssilabel = BorderCell("Calculated RSSI");
             PdfPCell crssiVal = BorderCell(data.calcRSSI + " dB", 4);
-            table.AddCell(crssilabel);
-            table.AddCell(crssiVal);
-            table.CompleteRow();
-            return table;
+            table1.AddCell(crssilabel);
+            table1.AddCell(crssiVal);
+            table1.CompleteRow();
+            return table1;
         }
         static PdfPTable CreateResultsTable(List<VHT11ac> list)
         {
